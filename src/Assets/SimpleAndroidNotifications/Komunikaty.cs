@@ -1,0 +1,15 @@
+using Assets.SimpleAndroidNotifications;
+using UnityEngine;
+
+namespace Assets.SimpleAndroidNotifications
+{
+    /// <summary>
+    /// Empty component.
+    /// </summary>
+    public class Komunikaty : MonoBehaviour
+    {
+
+    }
+
+
+}

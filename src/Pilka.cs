@@ -1,0 +1,184 @@
+using UnityEngine;
+
+public class Pilka : MonoBehaviour
+{
+	public int punktyZaObrone;
+	private float s;
+	private Vector3 k = Vector3.zero;
+	private Rigidbody2D rb;
+	public Transform cien;
+	private float czas;
+	private const float czasZyciaPilki = 5f;
+	private float czasP;
+	private const float czasPrzyspieszania = 1f;
+	public GameObject particle;
+	public bool wibracja;
+	public SpriteRenderer srPilka;
+	public SpriteRenderer srCien;
+	private const float szybkoscGaszeniaAlfyPilki = 1f;
+	[Header("rozblysk")]
+	public Sprite sr;
+	public float szybkoscRozjasniania;
+	public float szybkoscGaszenia;
+	public float maxAlfa;
+	[Header("shake")]
+	public float intensity;
+	public int shakes;
+	public float speed;
+	public GameObject ogien;
+	private SpriteRenderer[] sprity;
+	private Dzwieki d;
+
+	public Transform spriteDoObracania;
+	private bool obracaj;
+	private float mnoznik = 300;
+
+	public void PodmienSpriteIogien(Sprite sp, GameObject o)
+	{
+		if (sp != null)
+		{
+			srPilka.sprite = sp;
+		}
+		if (ogien != null)
+		{
+			GameObject gameObject = Object.Instantiate(o);
+			gameObject.transform.parent = ogien.transform.parent;
+			gameObject.transform.position = ogien.transform.position;
+			gameObject.transform.rotation = ogien.transform.rotation;
+			gameObject.transform.localScale = ogien.transform.localScale;
+			Destroy(ogien);
+			sprity = cien.GetComponentsInChildren<SpriteRenderer>();
+		}
+	}
+
+	private void Awake()
+	{
+		cien.transform.parent = null;
+		cien.transform.position = base.transform.position;
+	}
+
+	private void Start()
+	{
+		czasP = Time.time + 1f;
+		czas = Time.time + 5f;
+		rb = GetComponent<Rigidbody2D>();
+
+		Obracaj();
+	}
+
+	public void Dzwieki(Dzwieki dajDzwieki)
+	{
+		d = dajDzwieki;
+	}
+
+	private void Update()
+	{
+		cien.transform.position = base.transform.position;
+		if (Time.time > czas)
+		{
+			srPilka.color = WygasA(srPilka);
+			srCien.color = WygasA(srCien);
+			if (sprity != null && sprity.Length > 0)
+			{
+				for (int i = 0; i < sprity.Length; i++)
+				{
+					sprity[i].color = WygasA(sprity[i]);
+				}
+				if (srPilka.color.a <= 0.05f)
+				{
+					Destroy(cien.gameObject);
+					Destroy(base.gameObject);
+				}
+			}
+		}
+
+		if(obracaj)
+        {
+			spriteDoObracania.Rotate(transform.forward, Time.deltaTime * mnoznik);
+        }
+	}
+
+	public void Obracaj()
+    {
+		obracaj = true;
+		mnoznik = Random.Range(-250, 250);
+    }
+
+	public void NieObracaj()
+    {
+		obracaj = false;
+    }
+
+	private Color WygasA(SpriteRenderer sr)
+	{
+		if (sr != null)
+		{
+			Color color = sr.color;
+			color.a = Mathf.Clamp01(color.a - Time.deltaTime * 1f);
+			return color;
+		}
+		return Color.black;
+	}
+
+	private void FixedUpdate()
+	{
+		if (Time.time < czasP)
+		{
+			rb.AddForce(k * s);
+		}
+	}
+
+	private void WylaczSile()
+	{
+		k = Vector3.zero;
+		s = 0f;
+	}
+
+	private void OnCollisionEnter2D(Collision2D collision)
+	{
+		NieObracaj();
+		Pilkarzyk componentInParent = collision.gameObject.GetComponent<Pilkarzyk>();
+		if (componentInParent != null)
+		{
+			if (d != null)
+			{
+				d.DzwiekBramkarz();
+			}
+			componentInParent.f.RobFlash(szybkoscRozjasniania, szybkoscGaszenia, maxAlfa, sr);
+			componentInParent.sh.Shake(intensity, shakes, speed);
+			foreach (ContactPoint2D contact in collision.contacts)
+			{
+				Object.Instantiate(particle, contact.point, Quaternion.identity);
+				if (punktyZaObrone > 0)
+				{
+					if (punktyZaObrone >= 3)
+					{
+						componentInParent.ObronionoFireBall();
+					}
+					else
+					{
+						componentInParent.Obroniono();
+					}
+					componentInParent.gz.DodajPunkt(punktyZaObrone, contact.point);
+					punktyZaObrone = -1;
+					if (componentInParent.GetWibra() && wibracja)
+					{
+						Handheld.Vibrate();
+					}
+				}
+			}
+		}
+		else if (d != null)
+		{
+			d.DzwiekSlupek();
+		}
+		WylaczSile();
+	}
+
+	public void Strzal(float sila, Vector3 kierunek, Vector3 pozStartowa)
+	{
+		s = sila;
+		k = kierunek;
+		base.transform.position = pozStartowa;
+	}
+}

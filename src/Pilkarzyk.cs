@@ -1,0 +1,154 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Pilkarzyk : MonoBehaviour
+{
+	private const string wibra = "wibra";
+	public Transform lewakrawedzSwiata;
+	public Transform prawaKrawedzSwiata;
+	public Flash f;
+	public ScreenShake sh;
+	public GlownyZarzadca gz;
+	public SpriteRenderer srLudzik;
+	public PanelSkiny panelS;
+	private int obroniono;
+	private int obronionoFireBall;
+	private bool gramy;
+	private bool klik;
+	private float roznicaWx;
+	private Sprite spriteTmp;
+
+	private bool wibraOn = true;
+	private bool blokujRoznice;
+	public GameObject buttonWibraOn;
+	public GameObject buttonWibraOff;
+
+
+	private void Start()
+    {
+		if (PlayerPrefs.GetInt(wibra) == 0)
+        {
+			WlaczWibre(true);
+        }
+		else
+        {
+			WlaczWibre(false);
+        }
+    }
+
+	public void UstawSpriteTmp(Sprite s)
+	{
+		spriteTmp = s;
+	}
+
+	public void UstawNaZero()
+	{
+		obroniono = 0;
+		obronionoFireBall = 0;
+		base.transform.position = new Vector3(0f, base.transform.position.y, base.transform.position.z);
+		UstawSpriteTmp(null);
+	}
+
+	public void ZmienTshirt()
+	{
+		if (spriteTmp == null)
+		{
+			int key = PlayerPrefs.GetInt("zatwierdzonyTshirta");
+			if (panelS.sb.Length > key)
+			{
+				Sprite sprite = panelS.sb[key].ps.PobierzSprite();
+				if (sprite != null)
+				{
+					srLudzik.sprite = sprite;
+				}
+			}
+		}
+		else
+		{
+			srLudzik.sprite = spriteTmp;
+		}
+	}
+
+	public void Obroniono()
+	{
+		obroniono++;
+	}
+
+	public void ObronionoFireBall()
+	{
+		obronionoFireBall++;
+	}
+
+	public void GraWtoku()
+    {
+		gramy = true;
+    }
+
+	public void Smierc()
+	{
+		int num = PlayerPrefs.GetInt("obronXstrzalow ");
+		PlayerPrefs.SetInt("obronXstrzalow ", num + obroniono);
+		int num2 = PlayerPrefs.GetInt("obronXfirebali");
+		PlayerPrefs.SetInt("obronXfirebali", num2 + obronionoFireBall);
+		gramy = false;
+	}
+
+	private void Update()
+	{
+		if (gramy)
+		{
+			if (Input.touchCount > 0)
+			{
+				Touch touch = Input.GetTouch(0);
+				Vector3 vector = Camera.main.ScreenToWorldPoint(touch.position);
+				if (!blokujRoznice)
+				{
+					blokujRoznice = true;
+					roznicaWx = vector.x - base.transform.position.x;
+				}
+				float x = Mathf.Clamp(vector.x - roznicaWx, lewakrawedzSwiata.position.x, prawaKrawedzSwiata.position.x);
+				base.transform.position = new Vector3(x, base.transform.position.y, 0f);
+			}
+			else
+			{
+				blokujRoznice = false;
+				if (Input.GetMouseButtonDown(0))
+				{
+					Vector3 vector2 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+					roznicaWx = vector2.x - base.transform.position.x;
+					klik = true;
+				}
+				if (Input.GetMouseButtonUp(0))
+				{
+					klik = false;
+				}
+				if (klik)
+				{
+					Vector3 vector3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+					float x2 = Mathf.Clamp(vector3.x - roznicaWx, lewakrawedzSwiata.position.x, prawaKrawedzSwiata.position.x);
+					base.transform.position = new Vector3(x2, base.transform.position.y, 0f);
+				}
+			}
+		}
+	}
+
+	public void WlaczWibre(bool wlacz)
+    {
+		wibraOn = wlacz;
+		buttonWibraOn.SetActive(wibraOn);
+		buttonWibraOff.SetActive(!wibraOn);
+		if (wibraOn)
+        {
+			PlayerPrefs.SetInt(wibra, 0);
+        }
+		else
+        {
+			PlayerPrefs.SetInt(wibra, 1);
+		}
+    }
+
+	public bool GetWibra()
+    {
+		return wibraOn;
+    }
+}
