@@ -80,6 +80,7 @@ public class Reklama : MonoBehaviour
 		if(numerSkina >= 0)
         {
 			ps.PrzelaczNaStartGra(numerSkina);
+			numerSkina = -5;
 		} else
         {
 			int num4 = PlayerPrefs.GetInt("saveMe");
