@@ -126,9 +126,14 @@ namespace UnityEngine
         public static void Call(object target, string method, params object[] args)
         {
             MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m == null) return;
-            try { m.Invoke(target, args); }
-            catch (TargetInvocationException e) { Fail(e.InnerException); }
+            if (m != null) Call(() => m.Invoke(target, args));
+        }
+
+        /// <summary>Runs the host's call into the scripts, such as a button's; an exception is logged.</summary>
+        public static void Call(Action action)
+        {
+            try { action(); }
+            catch (Exception e) { Fail(e is TargetInvocationException t ? t.InnerException : e); }
         }
 
         static void Fail(Exception e)
