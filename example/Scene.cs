@@ -167,7 +167,7 @@ public partial class Scene
             ("Ball", CzymJestem.pilka, Wyzwanie.defaultPilka, 1), ("Shirt", CzymJestem.tShirt, Wyzwanie.defaultTshirt, 1),
             ("Ball Games", CzymJestem.pilka, Wyzwanie.playXgames, 10), ("Ball SaveMe", CzymJestem.pilka, Wyzwanie.useXsaveMe, 3),
             ("Ball Days", CzymJestem.pilka, Wyzwanie.playXdays, 3), ("Ball Score", CzymJestem.pilka, Wyzwanie.scoreXpoints, 20),
-            ("Ball Spin", CzymJestem.pilka, Wyzwanie.Obróć_Piłkę, 1), ("Shirt Skins", CzymJestem.tShirt, Wyzwanie.unlockXSkins, 4),
+            ("Ball Spin", CzymJestem.pilka, Wyzwanie.Obróć_Piłkę, 1), ("Shirt Skins", CzymJestem.tShirt, Wyzwanie.unlockXSkins, 5),
             ("Shirt Shots", CzymJestem.tShirt, Wyzwanie.defendXshots, 20), ("Shirt Fireballs", CzymJestem.tShirt, Wyzwanie.defendXfireballs, 3),
         };
         ps.parametrySkina = skins.Select(s =>
