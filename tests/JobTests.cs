@@ -152,7 +152,7 @@ public class JobTests
     }
 
     [Fact]
-    public void TrySkin_ARewardedAdLendsALockedBallForOneRound()
+    public void TrySkin_ARewardedAdLendsALockedBallForOneRound_ThenSaveMeStillContinues()
     {
         Scene s = Scene.Start(1);
         s.Do("skins");
@@ -160,11 +160,158 @@ public class JobTests
         Assert.Null(s.Do("try"));
         Assert.Contains("ad shown: rewarded video", Engine.Log);
         Assert.StartsWith("== Start screen", s.Screen());
-        Play.Round(s, 1);
-        s.Do("replay");
         s.Do("play");
-        var shots = Play.Keep(s, 3, true);
-        Assert.Equal("Ball", shots[0].Ball.srPilka.sprite.name);
+        Assert.Equal("Ball SaveMe", Play.Keep(s, 5, true, () => s.gz.punkty.text != "0")[0].Ball.srPilka.sprite.name);
+        Play.Keep(s, 20, false, () => Time.timeScale < 1);
+        Engine.Run(0.6f);
+        Assert.StartsWith("== Loss screen", s.Screen());
+        s.Do("replay");
+        Play.Round(s, 1);
         Assert.Equal(0, PlayerPrefs.GetInt("zatwierdzonySkin"));
+        s.Do("saveme");
+        Assert.StartsWith("== Game screen", s.Screen());
+        Assert.Equal("Ball", Play.Keep(s, 4, true)[0].Ball.srPilka.sprite.name);
+    }
+
+    [Fact]
+    public void Tabs_SwitchBetweenTheBallAndShirtGrids()
+    {
+        Scene s = Scene.Start();
+        s.Do("skins");
+        s.Do("shirts");
+        string screen = s.Screen();
+        Assert.Contains("skin 7 Shirt Skins", screen);
+        Assert.DoesNotContain("skin 2 Ball Games", screen);
+        Assert.Contains("image balls: fill 1.00 alpha 0.50", screen);
+        s.Do("balls");
+        Assert.Contains("skin 2 Ball Games", s.Screen());
+        Assert.Contains("image shirts: fill 1.00 alpha 0.50", s.Screen());
+    }
+
+    [Fact]
+    public void Options_MenuToggles_MusicEffectsAndVibrationOffAreKept()
+    {
+        string prefs = Play.Prefs();
+        Scene s = Scene.Start(prefsFile: prefs);
+        s.Do("options");
+        Assert.Equal(1, s.options.opcje.GetInteger("Opcje"));
+        s.Do("options");
+        Assert.Equal(2, s.options.opcje.GetInteger("Opcje"));
+        s.Do("music off");
+        s.Do("sfx off");
+        s.Do("vibration off");
+        s = Scene.Start(1, prefs);
+        Assert.True(s.mixer.GetFloat("Music", out float music) && s.mixer.GetFloat("Sfx", out float sfx) && music == -80 && sfx == -80);
+        Assert.Contains("music on, sfx on, vibration on", s.Screen());
+        s.Do("play");
+        Play.Keep(s, 5, true, () => s.gz.punkty.text != "0");
+        Assert.Contains("sound Keeper 1", Engine.Log);
+        Assert.DoesNotContain("vibrate", Engine.Log);
+    }
+
+    [Fact]
+    public void Reset_ClearsBestGamesAndSkinProgress()
+    {
+        Scene s = Scene.Start(prefsFile: Play.Prefs(("best", 5), ("liczbaGier", 7), ("obronXstrzalow ", 7)));
+        s.Do("reset");
+        Assert.Equal(0, PlayerPrefs.GetInt("best") + PlayerPrefs.GetInt("liczbaGier") + PlayerPrefs.GetInt("obronXstrzalow "));
+        s.Do("skins");
+        Assert.Contains("skin 2 Ball Games: locked 0%", s.Screen());
+    }
+
+    [Fact]
+    public void RateUs_OfferedOnTheTenthGame_FourStarsOpenTheStore()
+    {
+        Scene s = Scene.Start(prefsFile: Play.Prefs(("liczbaGier", 10)));
+        Assert.True(s.rateUs.activeSelf && s.stars.activeSelf);
+        s.Do("stars 4");
+        Assert.Equal(4, s.ru.gwiazdkiOff.Count(g => g.activeSelf));
+        s.Do("confirm");
+        Assert.Contains(Engine.Log, l => l.StartsWith("open url https://play.google.com/store/apps/details?id="));
+        Assert.True(s.thanks.activeSelf);
+        Assert.Equal("not on screen: rateus", s.Do("rateus"));
+    }
+
+    [Fact]
+    public void Leaderboard_SignInAfterFirstScoredLoss_ReportShowAndSignOut()
+    {
+        Scene s = Scene.Start(1);
+        s.Do("play");
+        Play.Keep(s, 5, false, () => Play.Logged("sound Whistle"));
+        Assert.DoesNotContain("signed in", Engine.Log);
+        Play.Keep(s, 5, true, () => s.gz.punkty.text == "1");
+        Play.Keep(s, 20, false, () => Time.timeScale < 1);
+        Assert.Contains("signed in", Engine.Log);
+        Engine.Run(0.6f);
+        s.Do("nothanks");
+        s.Do("replay");
+        Assert.Contains("score reported 1 to LEADERBOARD_ID_PLACEHOLDER", Engine.Log);
+        Assert.Null(s.Do("leaderboard"));
+        Assert.Contains("leaderboard LEADERBOARD_ID_PLACEHOLDER best 1", Engine.Log);
+        s.Do("signout");
+        Assert.False(Social.localUser.authenticated);
+    }
+
+    [Fact]
+    public void Background_ReachesANewColourEachRound_TutorialHandSweeps()
+    {
+        Scene s = Scene.Start(1);
+        Engine.Run(1.1f);
+        Assert.Equal(s.gradient.kolory[0].ToString(), s.background.color.ToString());
+        s.Do("play");
+        var hand = Enumerable.Range(0, 240).Select(i => { Engine.Frame(); return s.tutorial.rt.anchorMin.x; }).ToList();
+        Assert.InRange(hand.Min(), 0.19f, 0.21f);
+        Assert.InRange(hand.Max(), 0.59f, 0.61f);
+        Play.Round(s, 1);
+        s.Do("nothanks");
+        s.Do("replay");
+        Engine.Run(1.1f);
+        Assert.Contains(s.background.color.ToString(), s.gradient.kolory.Select(c => c.ToString()));
+    }
+
+    [Fact]
+    public void Sounds_KickPostAndKeeperSourcesTakenInTurn_MusicVolume()
+    {
+        Scene s = Scene.Start(1);
+        s.Do("play");
+        Play.Keep(s, 13, true);
+        s.sounds.DzwiekSlupek();
+        s.sounds.DzwiekSlupek();
+        s.sounds.DzwiekSlupek();
+        Assert.Equal(new[] { "Kick 1", "Kick 2", "Kick 1" }, Heard("Kick").Take(3));
+        Assert.Equal(new[] { "Keeper 1", "Keeper 2", "Keeper 3", "Keeper 1" }, Heard("Keeper").Take(4));
+        Assert.Equal(new[] { "Post 1", "Post 2", "Post 1" }, Heard("Post"));
+        s.sounds.MuzykaOnOff(false);
+        Assert.Equal(0, s.sounds.muzyka.volume);
+        s.sounds.MuzykaOnOff(true);
+        Assert.Equal(1, s.sounds.muzyka.volume);
+    }
+
+    static string[] Heard(string what) => Engine.Log.Where(l => l.StartsWith("sound " + what)).Select(l => l.Substring(6)).ToArray();
+
+    [Fact]
+    public void Camera_ShakeReturnsToBase_MoveSettles_SetPosition()
+    {
+        Scene s = Scene.Start(1);
+        s.shake.Shake(0.3f, 4, 3);
+        var shaken = Enumerable.Range(0, 120).Select(i => { Engine.Frame(); return s.shake.ShakeAxis.localPosition.magnitude; }).ToList();
+        Assert.True(shaken.Max() > 0.05f);
+        Assert.Equal(0, s.shake.ShakeAxis.localPosition.magnitude);
+        Assert.False(s.shake.enabled);
+        s.shake.Move(1, 2);
+        Engine.Run(1);
+        Assert.Equal(new Vector3(1, 2), s.shake.MainAxis.position);
+        Assert.False(s.shake.enabled);
+        s.shake.SetPosition(new Vector2(3, 4));
+        Assert.Equal(new Vector3(3, 4), s.shake.MainAxis.position);
+    }
+
+    [Fact]
+    public void BackKey_Quits()
+    {
+        Scene s = Scene.Start();
+        s.Do("escape");
+        Assert.True(Engine.Quit);
+        Assert.Contains("quit", Engine.Log);
     }
 }

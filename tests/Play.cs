@@ -15,7 +15,7 @@ public record Shot(float Time, string Name, Vector3 Start, Pilka Ball)
 static class Play
 {
     /// <summary>Runs frames for some seconds, or until the condition holds, with the keeper put in the way
-    /// of the lowest coming ball (save) or beside it; answers each shot with its top speed.</summary>
+    /// of the lowest coming ball (save) or beside it; answers each shot with its top downward speed.</summary>
     public static List<Shot> Keep(Scene s, float seconds, bool save, Func<bool> until = null)
     {
         var shots = new List<Shot>();
@@ -26,7 +26,7 @@ static class Play
             foreach (Pilka b in Engine.Find<Pilka>().Where(b => !old.Contains(b) && shots.All(x => x.Ball != b)))
                 shots.Add(new Shot(Time.time, b.name, b.transform.position, b));
             foreach (Shot x in shots)
-                x.Speed = Math.Max(x.Speed, x.Ball.GetComponent<Rigidbody2D>().velocity.magnitude());
+                x.Speed = Math.Max(x.Speed, -x.Ball.GetComponent<Rigidbody2D>().velocity.y);
             Pilka ball = Engine.Find<Pilka>().Where(b => b.punktyZaObrone > 0 && b.transform.position.y > -2.6f).OrderBy(b => b.transform.position.y).FirstOrDefault();
             if (ball == null) continue;
             float bx = ball.transform.position.x;
@@ -34,8 +34,6 @@ static class Play
         }
         return shots;
     }
-
-    static float magnitude(this Vector2 v) => ((Vector3)v).magnitude;
 
     /// <summary>A PlayerPrefs file holding the given keys.</summary>
     public static string Prefs(params (string key, int value)[] values)

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's 2D physics: bodies move by their velocity, boxes around positions
 // overlap, and the first overlap sends OnTriggerEnter2D or OnCollisionEnter2D and stops the body.
+// Bodies pass through each other, as balls on one layer that ignores itself.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -38,7 +39,7 @@ namespace UnityEngine
 
         internal static void Simulate()
         {
-            var colliders = Engine.Find<Collider2D>().Where(c => c.enabled).ToList();
+            var colliders = Engine.Find<Collider2D>().Where(c => c.GetComponent<Rigidbody2D>() == null).ToList();
             foreach (Rigidbody2D body in Engine.Find<Rigidbody2D>().ToList())
             {
                 body.velocity += body.force * (Step / body.mass);
@@ -48,11 +49,11 @@ namespace UnityEngine
                 if (mine == null || !mine.isActiveAndEnabled) continue;
                 foreach (Collider2D other in colliders)
                 {
-                    if (other == mine || !other.isActiveAndEnabled) continue;
+                    if (!other.isActiveAndEnabled) continue;
                     Vector2 a = mine.transform.position, b = other.transform.position;
                     bool overlap = Mathf.Abs(a.x - b.x) < (mine.size.x + other.size.x) / 2 && Mathf.Abs(a.y - b.y) < (mine.size.y + other.size.y) / 2;
                     if (!overlap) { touching.Remove((mine, other)); continue; }
-                    if (!touching.Add((mine, other)) || touching.Contains((other, mine))) continue;
+                    if (!touching.Add((mine, other))) continue;
                     if (mine.isTrigger || other.isTrigger)
                     {
                         Send(other.gameObject, "OnTriggerEnter2D", mine);
