@@ -43,6 +43,12 @@ static class Play
         return path;
     }
 
+    public static void Near(double[] expected, IEnumerable<double> actual, double tolerance)
+    {
+        Assert.Equal(expected.Length, actual.Count());
+        Assert.All(expected.Zip(actual), p => Assert.Equal(p.First, p.Second, tolerance));
+    }
+
     public static bool Logged(string line) => Engine.Log.Contains(line);
 
     /// <summary>Plays a round from the start screen: saves until the score is reached, then concedes.</summary>
