@@ -242,6 +242,7 @@ public class JobTests
         Play.Keep(s, 5, true, () => s.gz.punkty.text == "1");
         Play.Keep(s, 20, false, () => Time.timeScale < 1);
         Assert.Contains("signed in", Engine.Log);
+        Assert.True(s.lb.buttonLeaderboard.activeSelf);
         Engine.Run(0.6f);
         s.Do("nothanks");
         s.Do("replay");

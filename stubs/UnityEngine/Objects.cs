@@ -23,7 +23,7 @@ namespace UnityEngine
                 if (pair.Key is Component from)
                     for (Type t = from.GetType(); t != typeof(Object); t = t.BaseType)
                         foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                            if (!f.IsNotSerialized) f.SetValue(pair.Value, Remap(f.GetValue(from), map));
+                            if (!f.IsDefined(typeof(NonSerializedAttribute))) f.SetValue(pair.Value, Remap(f.GetValue(from), map));
             Engine.Wake();
             return (T)map[original];
         }
