@@ -71,8 +71,9 @@ public partial class Scene
             s.AppendLine($"  {t.transform.parent?.name}/{t.name}: {t.text.Replace("\n", " | ")}");
         foreach (Image i in Engine.Find<Image>().Where(i => i.enabled && (i.fillAmount < 1 || i.color.a < 1) && i.transform.parent.GetComponent<SkinButton>() == null))
             s.AppendLine($"  image {i.name}: fill {i.fillAmount:0.00} alpha {i.color.a:0.00}");
-        s.AppendLine("  buttons: " + string.Join(", ", buttons.Where(b => b.Value.button.activeInHierarchy && !b.Key.StartsWith("stars"))
-            .Select(b => b.Key + (b.Value.button.GetComponentsInChildren<Transform>().Any(t => t.name == "!") ? " !" : ""))));
+        string shownButtons = string.Join(", ", buttons.Where(b => b.Value.button.activeInHierarchy && !b.Key.StartsWith("stars"))
+            .Select(b => b.Key + (b.Value.button.GetComponentsInChildren<Transform>().Any(t => t.name == "!") ? " !" : "")));
+        if (shownButtons != "") s.AppendLine("  buttons: " + shownButtons);
         if (rateUs.activeInHierarchy) s.AppendLine("  stars: " + ru.gwiazdkiOff.Count(g => g.activeSelf));
         for (int n = 0; ps.sb != null && n < ps.sb.Length; n++)
         {

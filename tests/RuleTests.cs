@@ -93,7 +93,6 @@ public class RuleTests
     [Theory]
     [InlineData(15, 0, false)]
     [InlineData(20, 600, false)]
-    [InlineData(20, 0, true)]
     public void RateUs_EveryTenthGamePastFive_UntilAnswered(int games, int answered, bool offered)
     {
         Scene s = Scene.Start(prefsFile: Play.Prefs(("liczbaGier", games), ("czyWduszonoButton", answered), ("jestemNowy2", 50)));

@@ -25,7 +25,6 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => parameters[name] = value ? 1 : 0;
         public void SetInteger(string name, int value) => parameters[name] = value;
-        public bool GetBool(string name) => GetInteger(name) != 0;
         public int GetInteger(string name) => parameters.TryGetValue(name, out int v) ? v : 0;
     }
 
