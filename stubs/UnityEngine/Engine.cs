@@ -101,7 +101,7 @@ namespace UnityEngine
 
         static bool StartOnce(MonoBehaviour mb)
         {
-            if (!mb.isActiveAndEnabled || !scripts.Contains(mb)) return false;
+            if (!mb.isActiveAndEnabled) return false;
             if (!mb.started)
             {
                 mb.started = true;
