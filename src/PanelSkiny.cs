@@ -224,8 +224,8 @@ public class PanelSkiny : MonoBehaviour
                 naczon++;
             }
 
-            // Stops at the first newly unlocked non-default skin and shows the unlock panel.
-            // Buttons after it are neither counted nor rescaled in that pass.
+            // A newly unlocked non-default skin shows the unlock panel; with several in one pass,
+            // the last one is shown.
             if (sb[i].Aktualizuj(i))
             {
                 if (sb[i].ps.wyzwanie != Wyzwanie.defaultPilka && sb[i].ps.wyzwanie != Wyzwanie.defaultTshirt)
@@ -233,7 +233,6 @@ public class PanelSkiny : MonoBehaviour
                     panelSkinUnlock.SetActive(true);
                     pilkaUnlock.sprite = sb[i].skinImage.sprite;
                     nrNowejPilki = i;
-                    break;
                 }
                 
             }

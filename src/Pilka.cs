@@ -39,7 +39,7 @@ public class Pilka : MonoBehaviour
 		{
 			srPilka.sprite = sp;
 		}
-		if (ogien != null)
+		if (o != null)
 		{
 			GameObject gameObject = Object.Instantiate(o);
 			gameObject.transform.parent = ogien.transform.parent;

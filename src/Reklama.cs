@@ -63,6 +63,7 @@ public class Reklama : MonoBehaviour
 			return true;
 		}
 
+		RequestRewardedVideo();
 		return false;
 	}
 
