@@ -74,6 +74,7 @@ public partial class Scene
         string shownButtons = string.Join(", ", buttons.Where(b => b.Value.button.activeInHierarchy && !b.Key.StartsWith("stars"))
             .Select(b => b.Key + (b.Value.button.GetComponentsInChildren<Transform>().Any(t => t.name == "!") ? " !" : "")));
         if (shownButtons != "") s.AppendLine("  buttons: " + shownButtons);
+        if (unlock.activeInHierarchy) s.AppendLine("  unlocked skin: " + ps.pilkaUnlock.sprite?.name);
         if (rateUs.activeInHierarchy) s.AppendLine("  stars: " + ru.gwiazdkiOff.Count(g => g.activeSelf));
         for (int n = 0; ps.sb != null && n < ps.sb.Length; n++)
         {

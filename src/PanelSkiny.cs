@@ -210,6 +210,7 @@ public class PanelSkiny : MonoBehaviour
         }
 
         int naczon = 0;
+        bool pokazanoUnlock = false;
         
         if (sb.Length <= 0)
         {
@@ -224,15 +225,16 @@ public class PanelSkiny : MonoBehaviour
                 naczon++;
             }
 
-            // A newly unlocked non-default skin shows the unlock panel; with several in one pass,
-            // the last one is shown.
-            if (sb[i].Aktualizuj(i))
+            // The first newly unlocked non-default skin shows the unlock panel. Buttons after it are
+            // still counted and rescaled, but not marked seen until the next pass.
+            if (!pokazanoUnlock && sb[i].Aktualizuj(i))
             {
                 if (sb[i].ps.wyzwanie != Wyzwanie.defaultPilka && sb[i].ps.wyzwanie != Wyzwanie.defaultTshirt)
                 {
                     panelSkinUnlock.SetActive(true);
                     pilkaUnlock.sprite = sb[i].skinImage.sprite;
                     nrNowejPilki = i;
+                    pokazanoUnlock = true;
                 }
                 
             }

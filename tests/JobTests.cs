@@ -125,10 +125,14 @@ public class JobTests
     [Fact]
     public void Skins_UnlockPopUpSelectMarksAndTheChosenSkinsAreUsed()
     {
-        Scene s = Scene.Start(prefsFile: Play.Prefs(("liczbaGier", 10), ("obronXstrzalow ", 20), ("jestemNowy8", 50), ("KliknietoMnie0", 10)));
-        Assert.Contains("+ Unlock", s.Screen());
-        Assert.Equal("Ball Games", s.ps.pilkaUnlock.sprite.name);
+        Scene s = Scene.Start(prefsFile: Play.Prefs(("liczbaGier", 9), ("obronXstrzalow ", 19), ("KliknietoMnie0", 10)));
+        Play.Round(s, 1);
+        s.Do("nothanks");
+        s.Do("replay");
+        Assert.Contains("unlocked skin: Ball Games", s.Screen());
         s.Do("unlock use");
+        Assert.Contains("unlocked skin: Shirt Shots", s.Screen());
+        s.Do("unlock close");
         Assert.False(s.unlock.activeSelf);
         Assert.Contains("skins !", s.Screen());
         s.Do("skins");
@@ -138,7 +142,7 @@ public class JobTests
         Assert.Contains("skin 3 Ball SaveMe: locked 0% ?", screen);
         Assert.Contains("shirts !", screen);
         s.Do("skin 5");
-        Assert.Equal("Get 20 score\n0/20", s.hint.zadanie.text);
+        Assert.Equal("Get 20 score\n1/20", s.hint.zadanie.text);
         s.Do("hintclose");
         s.Do("shirts");
         Assert.Contains("skin 8 Shirt Shots: unlocked !", s.Screen());
