@@ -145,8 +145,7 @@ public class PanelSkiny : MonoBehaviour
 
                 aktualnaKolumna++;
 
-                // This wraps at a fixed 3 rather than at ileKolumn.
-                if (aktualnaKolumna == 3)
+                if (aktualnaKolumna == ileKolumn)
                 {
                     aktualnaKolumna = 0;
                     aktualnyRzad++;
@@ -160,7 +159,7 @@ public class PanelSkiny : MonoBehaviour
 
                 aktualnaKolumnaT++;
 
-                if (aktualnaKolumnaT == 3)
+                if (aktualnaKolumnaT == ileKolumn)
                 {
                     aktualnaKolumnaT = 0;
                     aktualnyRzadT++;

@@ -59,8 +59,8 @@ public class Pilka : MonoBehaviour
 
 	private void Start()
 	{
-		czasP = Time.time + 1f;
-		czas = Time.time + 5f;
+		czasP = Time.time + czasPrzyspieszania;
+		czas = Time.time + czasZyciaPilki;
 		rb = GetComponent<Rigidbody2D>();
 
 		Obracaj();
@@ -114,7 +114,7 @@ public class Pilka : MonoBehaviour
 		if (sr != null)
 		{
 			Color color = sr.color;
-			color.a = Mathf.Clamp01(color.a - Time.deltaTime * 1f);
+			color.a = Mathf.Clamp01(color.a - Time.deltaTime * szybkoscGaszeniaAlfyPilki);
 			return color;
 		}
 		return Color.black;

@@ -18,7 +18,7 @@ public class RateUs : MonoBehaviour
 
 	public bool SprawdzStan()
     {
-		if (PlayerPrefs.GetInt(czyWduszonoButton) == 600)
+		if (PlayerPrefs.GetInt(czyWduszonoButton) == wartoscKontrolna)
 		{
 			UsunButton();
 			return false;
@@ -54,7 +54,7 @@ public class RateUs : MonoBehaviour
 	public void Potwierdz()
 	{
 		panelGwiazdki.SetActive(false);
-		PlayerPrefs.SetInt(czyWduszonoButton, 600);
+		PlayerPrefs.SetInt(czyWduszonoButton, wartoscKontrolna);
 		PlayerPrefs.SetInt("dalGwiazdek", ilePunktow);
 		if (ilePunktow >= 4)
 		{
@@ -65,7 +65,7 @@ public class RateUs : MonoBehaviour
 
 	public void PrzeniesDoGooglePlay()
 	{
-		PlayerPrefs.SetInt(czyWduszonoButton, 600);
+		PlayerPrefs.SetInt(czyWduszonoButton, wartoscKontrolna);
 		UsunButton();
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.LanmeLia.GoalSave.X");
 	}
