@@ -208,7 +208,7 @@ public class PanelSkiny : MonoBehaviour
             PlayerPrefs.SetInt(pierwszeUruchomienie, 100);
         }
 
-        int naczon = 0;
+        int ileOdblokowanych = 0;
         bool pokazanoUnlock = false;
         
         if (sb.Length <= 0)
@@ -221,7 +221,7 @@ public class PanelSkiny : MonoBehaviour
 
             if (sb[i].CzyJestemAktywny())
             {
-                naczon++;
+                ileOdblokowanych++;
             }
 
             // The first newly unlocked non-default skin shows the unlock panel. Buttons after it are
@@ -242,12 +242,12 @@ public class PanelSkiny : MonoBehaviour
         }
 
         // Example: 4 unlocked out of 12 shows "04/12".
-        skinyOdblokowane.text = (naczon.ToString("00") + "/" + sb.Length.ToString());
+        skinyOdblokowane.text = (ileOdblokowanych.ToString("00") + "/" + sb.Length.ToString());
 
         skalaTmp = 0;
         pilkarzyk.ZmienTshirt();
         // Stored after counting, so an unlockXSkins challenge reads this pass's total.
-        PlayerPrefs.SetInt("odblokowanoSkinow", naczon);
+        PlayerPrefs.SetInt("odblokowanoSkinow", ileOdblokowanych);
     }
 
     public void WlaczWykrzyknik(bool tak)
@@ -312,9 +312,9 @@ public class PanelSkiny : MonoBehaviour
         if (dataNaDzis != dataJuzRaz)
         {
             // The key ends with a trailing space; ParametrySkina reads this same spelling.
-            int ileJuzPrzezNaPilce = PlayerPrefs.GetInt("ktoryDzienPodRzad ");
-            ileJuzPrzezNaPilce += 1;
-            PlayerPrefs.SetInt("ktoryDzienPodRzad ", ileJuzPrzezNaPilce);
+            int ileDni = PlayerPrefs.GetInt("ktoryDzienPodRzad ");
+            ileDni += 1;
+            PlayerPrefs.SetInt("ktoryDzienPodRzad ", ileDni);
             PlayerPrefs.SetInt("dataiJuz", dataNaDzis);
         }
     }

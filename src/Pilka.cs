@@ -3,8 +3,8 @@ using UnityEngine;
 public class Pilka : MonoBehaviour
 {
 	public int punktyZaObrone;
-	private float s;
-	private Vector3 k = Vector3.zero;
+	private float sila;
+	private Vector3 kierunek = Vector3.zero;
 	private Rigidbody2D rb;
 	public Transform cien;
 	private float czas;
@@ -41,11 +41,11 @@ public class Pilka : MonoBehaviour
 		}
 		if (o != null)
 		{
-			GameObject gameObject = Object.Instantiate(o);
-			gameObject.transform.parent = ogien.transform.parent;
-			gameObject.transform.position = ogien.transform.position;
-			gameObject.transform.rotation = ogien.transform.rotation;
-			gameObject.transform.localScale = ogien.transform.localScale;
+			GameObject nowyOgien = Object.Instantiate(o);
+			nowyOgien.transform.parent = ogien.transform.parent;
+			nowyOgien.transform.position = ogien.transform.position;
+			nowyOgien.transform.rotation = ogien.transform.rotation;
+			nowyOgien.transform.localScale = ogien.transform.localScale;
 			Destroy(ogien);
 			sprity = cien.GetComponentsInChildren<SpriteRenderer>();
 		}
@@ -124,28 +124,28 @@ public class Pilka : MonoBehaviour
 	{
 		if (Time.time < czasP)
 		{
-			rb.AddForce(k * s);
+			rb.AddForce(kierunek * sila);
 		}
 	}
 
 	private void WylaczSile()
 	{
-		k = Vector3.zero;
-		s = 0f;
+		kierunek = Vector3.zero;
+		sila = 0f;
 	}
 
 	private void OnCollisionEnter2D(Collision2D collision)
 	{
 		NieObracaj();
-		Pilkarzyk componentInParent = collision.gameObject.GetComponent<Pilkarzyk>();
-		if (componentInParent != null)
+		Pilkarzyk pilkarzyk = collision.gameObject.GetComponent<Pilkarzyk>();
+		if (pilkarzyk != null)
 		{
 			if (d != null)
 			{
 				d.DzwiekBramkarz();
 			}
-			componentInParent.f.RobFlash(szybkoscRozjasniania, szybkoscGaszenia, maxAlfa, sr);
-			componentInParent.sh.Shake(intensity, shakes, speed);
+			pilkarzyk.f.RobFlash(szybkoscRozjasniania, szybkoscGaszenia, maxAlfa, sr);
+			pilkarzyk.sh.Shake(intensity, shakes, speed);
 			foreach (ContactPoint2D contact in collision.contacts)
 			{
 				Object.Instantiate(particle, contact.point, Quaternion.identity);
@@ -153,15 +153,15 @@ public class Pilka : MonoBehaviour
 				{
 					if (punktyZaObrone >= 3)
 					{
-						componentInParent.ObronionoFireBall();
+						pilkarzyk.ObronionoFireBall();
 					}
 					else
 					{
-						componentInParent.Obroniono();
+						pilkarzyk.Obroniono();
 					}
-					componentInParent.gz.DodajPunkt(punktyZaObrone, contact.point);
+					pilkarzyk.gz.DodajPunkt(punktyZaObrone, contact.point);
 					punktyZaObrone = -1;
-					if (componentInParent.GetWibra() && wibracja)
+					if (pilkarzyk.GetWibra() && wibracja)
 					{
 						Handheld.Vibrate();
 					}
@@ -177,8 +177,8 @@ public class Pilka : MonoBehaviour
 
 	public void Strzal(float sila, Vector3 kierunek, Vector3 pozStartowa)
 	{
-		s = sila;
-		k = kierunek;
+		this.sila = sila;
+		this.kierunek = kierunek;
 		base.transform.position = pozStartowa;
 	}
 }

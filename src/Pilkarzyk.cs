@@ -53,10 +53,10 @@ public class Pilkarzyk : MonoBehaviour
 	{
 		if (spriteTmp == null)
 		{
-			int key = PlayerPrefs.GetInt("zatwierdzonyTshirta");
-			if (panelS.sb.Length > key)
+			int nrTshirta = PlayerPrefs.GetInt("zatwierdzonyTshirta");
+			if (panelS.sb.Length > nrTshirta)
 			{
-				Sprite sprite = panelS.sb[key].ps.PobierzSprite();
+				Sprite sprite = panelS.sb[nrTshirta].ps.PobierzSprite();
 				if (sprite != null)
 				{
 					srLudzik.sprite = sprite;
@@ -100,13 +100,13 @@ public class Pilkarzyk : MonoBehaviour
 			if (Input.touchCount > 0)
 			{
 				Touch touch = Input.GetTouch(0);
-				Vector3 vector = Camera.main.ScreenToWorldPoint(touch.position);
+				Vector3 pozDotyku = Camera.main.ScreenToWorldPoint(touch.position);
 				if (!blokujRoznice)
 				{
 					blokujRoznice = true;
-					roznicaWx = vector.x - base.transform.position.x;
+					roznicaWx = pozDotyku.x - base.transform.position.x;
 				}
-				float x = Mathf.Clamp(vector.x - roznicaWx, lewakrawedzSwiata.position.x, prawaKrawedzSwiata.position.x);
+				float x = Mathf.Clamp(pozDotyku.x - roznicaWx, lewakrawedzSwiata.position.x, prawaKrawedzSwiata.position.x);
 				base.transform.position = new Vector3(x, base.transform.position.y, 0f);
 			}
 			else
@@ -114,8 +114,8 @@ public class Pilkarzyk : MonoBehaviour
 				blokujRoznice = false;
 				if (Input.GetMouseButtonDown(0))
 				{
-					Vector3 vector2 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-					roznicaWx = vector2.x - base.transform.position.x;
+					Vector3 pozMyszy = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+					roznicaWx = pozMyszy.x - base.transform.position.x;
 					klik = true;
 				}
 				if (Input.GetMouseButtonUp(0))
@@ -124,9 +124,9 @@ public class Pilkarzyk : MonoBehaviour
 				}
 				if (klik)
 				{
-					Vector3 vector3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-					float x2 = Mathf.Clamp(vector3.x - roznicaWx, lewakrawedzSwiata.position.x, prawaKrawedzSwiata.position.x);
-					base.transform.position = new Vector3(x2, base.transform.position.y, 0f);
+					Vector3 pozMyszy = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+					float x = Mathf.Clamp(pozMyszy.x - roznicaWx, lewakrawedzSwiata.position.x, prawaKrawedzSwiata.position.x);
+					base.transform.position = new Vector3(x, base.transform.position.y, 0f);
 				}
 			}
 		}

@@ -84,9 +84,9 @@ public class Reklama : MonoBehaviour
 			numerSkina = -5;
 		} else
         {
-			int num4 = PlayerPrefs.GetInt("saveMe");
-			num4++;
-			PlayerPrefs.SetInt("saveMe", num4);
+			int ileSaveMe = PlayerPrefs.GetInt("saveMe");
+			ileSaveMe++;
+			PlayerPrefs.SetInt("saveMe", ileSaveMe);
 
 			Analytics.CustomEvent("SaveMe", new System.Collections.Generic.Dictionary<string, object>
 			{{"Klikniecie", 1 }});

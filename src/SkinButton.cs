@@ -21,13 +21,13 @@ public class SkinButton : MonoBehaviour
 	public bool Aktualizuj(int jestemNr)
 	{
 		nrSkina = jestemNr;
-		float num = ps.Aktualizuj();
+		float postep = ps.Aktualizuj();
 		skinImage.sprite = ps.sprite;
-		progress.fillAmount = num;
-		progress.enabled = !(num == 1f);
-		znakZapytania.SetActive(!(num == 1f));
+		progress.fillAmount = postep;
+		progress.enabled = !(postep == 1f);
+		znakZapytania.SetActive(!(postep == 1f));
 		Color color = skinImage.color;
-		color.a = ((num == 1f) ? 1f : 0.47f);
+		color.a = ((postep == 1f) ? 1f : 0.47f);
 		skinImage.color = color;
 		if (ps.GetCzymJestem() == CzymJestem.pilka)
 		{
@@ -38,7 +38,7 @@ public class SkinButton : MonoBehaviour
 			znakZatwierdzenia.enabled = (PlayerPrefs.GetInt("zatwierdzonyTshirta") == nrSkina);
 		}
 
-		bool wlaczWykrzyknik = PlayerPrefs.GetInt("KliknietoMnie" + jestemNr.ToString()) == 0 && num == 1;
+		bool wlaczWykrzyknik = PlayerPrefs.GetInt("KliknietoMnie" + jestemNr.ToString()) == 0 && postep == 1;
 		if(ps.wyzwanie == Wyzwanie.Obróć_Piłkę || ps.wyzwanie == Wyzwanie.defaultTshirt)
         {
 			wlaczWykrzyknik = false;
@@ -54,7 +54,7 @@ public class SkinButton : MonoBehaviour
 		wykrzyknik.SetActive(wlaczWykrzyknik);
 		panelS.WlaczWykrzyknik(wlaczWykrzyknik);
 
-		if (PlayerPrefs.GetInt("jestemNowy" + jestemNr.ToString()) == 0 && num == 1f)
+		if (PlayerPrefs.GetInt("jestemNowy" + jestemNr.ToString()) == 0 && postep == 1f)
 		{
 			PlayerPrefs.SetInt("jestemNowy" + jestemNr.ToString(), 50);
 			return true;
@@ -77,8 +77,8 @@ public class SkinButton : MonoBehaviour
 		{
 			return;
 		}
-		float num = ps.Aktualizuj();
-		if (num == 1f)
+		float postep = ps.Aktualizuj();
+		if (postep == 1f)
 		{
 
 			switch (ps.GetCzymJestem())
@@ -99,7 +99,7 @@ public class SkinButton : MonoBehaviour
 		{
 			panelS.panelPodpowiedzGO.SetActive(true);
 			panelS.panelPodpowiedz.pilka.sprite = ps.sprite;
-			panelS.panelPodpowiedz.postep.fillAmount = num;
+			panelS.panelPodpowiedz.postep.fillAmount = postep;
 			panelS.panelPodpowiedz.zadanie.text = ps.GenerujeTekstPodpowiedzi();
 			if(panelS.r.CzyJestReklamaZNagrodaDlaSkinButton())
             {

@@ -12,7 +12,7 @@ public class Tutorial : MonoBehaviour
     float min = 0.2f;
     float max = 0.8f;
 
-    float predksoc = 0.5f;
+    float predkosc = 0.5f;
 	private void Start()
 	{
         szerX = (rt.anchorMax.x - rt.anchorMin.x);
@@ -34,11 +34,11 @@ public class Tutorial : MonoBehaviour
 
         if(lewo)
         {
-            pozX -= Time.deltaTime*predksoc;
+            pozX -= Time.deltaTime*predkosc;
         }
         else
         {
-            pozX += Time.deltaTime * predksoc;
+            pozX += Time.deltaTime * predkosc;
         }
 
         rt.anchorMin = new Vector3(pozX, rt.anchorMin.y);
