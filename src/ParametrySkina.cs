@@ -28,32 +28,32 @@ public class ParametrySkina : MonoBehaviour
                 break;
             case Wyzwanie.playXgames:
                 int ilejuzgrales = PlayerPrefs.GetInt("liczbaGier");
-                procentUkonczenia = Mathf.Clamp01((float)ilejuzgrales / (float)iks);
+                procentUkonczenia = Mathf.Clamp01((float)ilejuzgrales / iks);
                 break;
             case Wyzwanie.useXsaveMe:
                 int ileSaveMe = PlayerPrefs.GetInt("saveMe");
-                procentUkonczenia = Mathf.Clamp01((float)ileSaveMe / (float)iks);
+                procentUkonczenia = Mathf.Clamp01((float)ileSaveMe / iks);
                 break;
             case Wyzwanie.playXdays:
                 int juztylerazygrales = PlayerPrefs.GetInt("ktoryDzienPodRzad ");
-                procentUkonczenia = Mathf.Clamp01((float)juztylerazygrales / (float)iks);
+                procentUkonczenia = Mathf.Clamp01((float)juztylerazygrales / iks);
                 break;
             case Wyzwanie.scoreXpoints:
                 int ileZdobyles = PlayerPrefs.GetInt("best");
-                procentUkonczenia = Mathf.Clamp01((float)ileZdobyles / (float)iks);
+                procentUkonczenia = Mathf.Clamp01((float)ileZdobyles / iks);
                 break;
             case Wyzwanie.unlockXSkins:
                 int ileOdblokowales = PlayerPrefs.GetInt("odblokowanoSkinow");
-                procentUkonczenia = Mathf.Clamp01((float)ileOdblokowales / (float)iks);
+                procentUkonczenia = Mathf.Clamp01((float)ileOdblokowales / iks);
                 break;
             case Wyzwanie.defendXshots:
                 // The key ends with a trailing space and must match the writer's spelling.
                 int ileObronil = PlayerPrefs.GetInt("obronXstrzalow ");
-                procentUkonczenia = Mathf.Clamp01((float)ileObronil / (float)iks);
+                procentUkonczenia = Mathf.Clamp01((float)ileObronil / iks);
                 break;
             case Wyzwanie.defendXfireballs:
                 int ileObronilFireballi = PlayerPrefs.GetInt("obronXfirebali");
-                procentUkonczenia = Mathf.Clamp01((float)ileObronilFireballi / (float)iks);
+                procentUkonczenia = Mathf.Clamp01((float)ileObronilFireballi / iks);
                 break;
         }
 

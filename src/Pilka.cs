@@ -54,7 +54,7 @@ public class Pilka : MonoBehaviour
 	private void Awake()
 	{
 		cien.transform.parent = null;
-		cien.transform.position = base.transform.position;
+		cien.transform.position = transform.position;
 	}
 
 	private void Start()
@@ -73,7 +73,7 @@ public class Pilka : MonoBehaviour
 
 	private void Update()
 	{
-		cien.transform.position = base.transform.position;
+		cien.transform.position = transform.position;
 		if (Time.time > czas)
 		{
 			srPilka.color = WygasA(srPilka);
@@ -87,7 +87,7 @@ public class Pilka : MonoBehaviour
 				if (srPilka.color.a <= 0.05f)
 				{
 					Destroy(cien.gameObject);
-					Destroy(base.gameObject);
+					Destroy(gameObject);
 				}
 			}
 		}
@@ -179,6 +179,6 @@ public class Pilka : MonoBehaviour
 	{
 		this.sila = sila;
 		this.kierunek = kierunek;
-		base.transform.position = pozStartowa;
+		transform.position = pozStartowa;
 	}
 }

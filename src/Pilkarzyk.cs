@@ -45,7 +45,7 @@ public class Pilkarzyk : MonoBehaviour
 	{
 		obroniono = 0;
 		obronionoFireBall = 0;
-		base.transform.position = new Vector3(0f, base.transform.position.y, base.transform.position.z);
+		transform.position = new Vector3(0f, transform.position.y, transform.position.z);
 		UstawSpriteTmp(null);
 	}
 
@@ -86,10 +86,8 @@ public class Pilkarzyk : MonoBehaviour
 
 	public void Smierc()
 	{
-		int num = PlayerPrefs.GetInt("obronXstrzalow ");
-		PlayerPrefs.SetInt("obronXstrzalow ", num + obroniono);
-		int num2 = PlayerPrefs.GetInt("obronXfirebali");
-		PlayerPrefs.SetInt("obronXfirebali", num2 + obronionoFireBall);
+		PlayerPrefs.SetInt("obronXstrzalow ", PlayerPrefs.GetInt("obronXstrzalow ") + obroniono);
+		PlayerPrefs.SetInt("obronXfirebali", PlayerPrefs.GetInt("obronXfirebali") + obronionoFireBall);
 		gramy = false;
 	}
 
@@ -104,10 +102,10 @@ public class Pilkarzyk : MonoBehaviour
 				if (!blokujRoznice)
 				{
 					blokujRoznice = true;
-					roznicaWx = pozDotyku.x - base.transform.position.x;
+					roznicaWx = pozDotyku.x - transform.position.x;
 				}
 				float x = Mathf.Clamp(pozDotyku.x - roznicaWx, lewakrawedzSwiata.position.x, prawaKrawedzSwiata.position.x);
-				base.transform.position = new Vector3(x, base.transform.position.y, 0f);
+				transform.position = new Vector3(x, transform.position.y, 0f);
 			}
 			else
 			{
@@ -115,7 +113,7 @@ public class Pilkarzyk : MonoBehaviour
 				if (Input.GetMouseButtonDown(0))
 				{
 					Vector3 pozMyszy = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-					roznicaWx = pozMyszy.x - base.transform.position.x;
+					roznicaWx = pozMyszy.x - transform.position.x;
 					klik = true;
 				}
 				if (Input.GetMouseButtonUp(0))
@@ -126,7 +124,7 @@ public class Pilkarzyk : MonoBehaviour
 				{
 					Vector3 pozMyszy = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 					float x = Mathf.Clamp(pozMyszy.x - roznicaWx, lewakrawedzSwiata.position.x, prawaKrawedzSwiata.position.x);
-					base.transform.position = new Vector3(x, base.transform.position.y, 0f);
+					transform.position = new Vector3(x, transform.position.y, 0f);
 				}
 			}
 		}

@@ -24,7 +24,7 @@ public class ScreenShake : MonoBehaviour
 
 	private void Start()
 	{
-		base.enabled = false;
+		enabled = false;
 		_baseX = ShakeAxis.localPosition.x;
 		_baseY = ShakeAxis.localPosition.y;
 	}
@@ -40,7 +40,7 @@ public class ScreenShake : MonoBehaviour
 				IsMoving = false;
 				if (!_isShaking)
 				{
-					base.enabled = false;
+					enabled = false;
 				}
 			}
 		}
@@ -56,7 +56,7 @@ public class ScreenShake : MonoBehaviour
 					ShakeAxis.localPosition = new Vector3(_baseX, _baseY, ShakeAxis.localPosition.z);
 					if (!IsMoving)
 					{
-						base.enabled = false;
+						enabled = false;
 					}
 				}
 				else if (_shakeCount <= 1)
@@ -81,20 +81,19 @@ public class ScreenShake : MonoBehaviour
 		{
 			_currentMoveSpeed = MoveSpeed;
 		}
-		_newPosition = new Vector3(base.transform.position.x + x, base.transform.position.y + y, base.transform.position.z);
+		_newPosition = new Vector3(transform.position.x + x, transform.position.y + y, transform.position.z);
 		IsMoving = true;
-		base.enabled = true;
+		enabled = true;
 	}
 
 	public void SetPosition(Vector2 position)
 	{
-		Vector3 position2 = new Vector3(position.x, position.y, MainAxis.position.z);
-		MainAxis.position = position2;
+		MainAxis.position = new Vector3(position.x, position.y, MainAxis.position.z);
 	}
 
 	public void Shake(float intensity, int shakes, float speed)
 	{
-		base.enabled = true;
+		enabled = true;
 		_isShaking = true;
 		_shakeCount = shakes;
 		_shakeIntensity = intensity;

@@ -24,8 +24,8 @@ public class SkinButton : MonoBehaviour
 		float postep = ps.Aktualizuj();
 		skinImage.sprite = ps.sprite;
 		progress.fillAmount = postep;
-		progress.enabled = !(postep == 1f);
-		znakZapytania.SetActive(!(postep == 1f));
+		progress.enabled = postep != 1f;
+		znakZapytania.SetActive(postep != 1f);
 		Color color = skinImage.color;
 		color.a = ((postep == 1f) ? 1f : 0.47f);
 		skinImage.color = color;

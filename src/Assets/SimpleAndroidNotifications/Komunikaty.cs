@@ -1,4 +1,3 @@
-using Assets.SimpleAndroidNotifications;
 using UnityEngine;
 
 namespace Assets.SimpleAndroidNotifications
